@@ -58,8 +58,9 @@ public class Host
 
     private static Vector2 Point(GUITexture texture, float x, float y)
     {
+        // The far edges stay just inside the texture.
         Rect r = texture.GetScreenRect();
-        return new Vector2(r.x + r.width * (1 + x) / 2, r.y + r.height * (1 + y) / 2);
+        return new Vector2(Mathf.Min(r.x + r.width * (1 + x) / 2, r.xMax - 0.001f), Mathf.Min(r.y + r.height * (1 + y) / 2, r.yMax - 0.001f));
     }
 
     // One frame with these touches, beside a touch held by hold; a scene that this frame loads gets

@@ -28,10 +28,11 @@ public abstract class GameTest : IDisposable
     public void Dispose() { File.Delete(prefsFile); }
 
     // Loads the scene, through MainMenu, which holds the Locks, and runs its first frame.
-    protected void Start(string scene = "MainMenu")
+    protected void Start(string scene = "MainMenu", Action loaded = null)
     {
         Engine.LoadScene("MainMenu");
         if (scene != "MainMenu") Engine.LoadScene(scene);
+        loaded?.Invoke();
         Engine.Frame();
     }
 
