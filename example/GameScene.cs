@@ -169,14 +169,18 @@ public static partial class Scenes
         settings.altitudeSlowScript = Object("AltitudeSlowDial");
         settings.speedScript = Object("SpeedDial");
 
+        // The joysticks sit where their positions put them; HudScript turns that into pixels.
         GUITexture throttle = Texture("Throttle", new Rect(0, 0, 150, 300));
         throttle.transform.position = new Vector3(0.03f, 0.05f, 0);
+        throttle.gameObject.AddComponent<HudScript>();
         settings.joystick1 = throttle.gameObject.AddComponent<Joystick>();
         // The throttle lever starts at the bottom: no throttle.
         settings.joystick1.position = new Vector2(0, -1);
         GUITexture stick = Texture("Stick", new Rect(0, 0, 250, 250));
         stick.transform.position = new Vector3(0.78f, 0.05f, 0);
+        stick.gameObject.AddComponent<HudScript>();
         settings.joystick2 = stick.gameObject.AddComponent<Joystick>();
+        Label("FrameRate").gameObject.AddComponent<FPSScript>();
 
         Game game = settings.game = Object("Game").AddComponent<Game>();
         game.settings = settings;

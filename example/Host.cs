@@ -111,7 +111,7 @@ public class Host
     }
 
     // The screen: the scene, each active enabled texture with its rectangle, each active text and
-    // label, the plane and other moving objects, the camera in use and the sky.
+    // label, the plane and other moving objects, the camera in use, the lights and the sky.
     public void Show()
     {
         output.WriteLine("scene " + Application.loadedLevelName);
@@ -122,10 +122,13 @@ public class Host
                 if (c is GUITexture t && t.enabled) output.WriteLine("  texture " + go.name + " " + t.GetScreenRect());
                 if (c is GUIText text && text.enabled) output.WriteLine("  text " + go.name + ": " + text.text.Replace("\n", " / "));
                 if (c is UILabel label) output.WriteLine("  label " + go.name + ": " + label.text);
-                if (c is Rigidbody || c is ParticleSystem)
+                if (c is Rigidbody || c is ParticleSystem || c is LensFlare)
                     output.WriteLine("  object " + go.name + " at " + go.transform.position + " rotation " + go.transform.eulerAngles);
                 if (c is Camera cam && cam.enabled) output.WriteLine("  camera " + go.name + " at " + go.transform.position);
+                if (c is Light light && light.enabled) output.WriteLine("  light " + go.name);
             }
         }
+        if (RenderSettings.skybox)
+            output.WriteLine("  sky " + RenderSettings.skybox.name + ", fog " + (RenderSettings.fog ? "on" : "off") + ", ambient light " + RenderSettings.ambientLight.r);
     }
 }

@@ -112,12 +112,48 @@ public class Helps : MonoBehaviour
             
             virtual public void ExitTriggered(GameObject gameObject)
             {
-                
+                if (alertUp && gameObject == destination) CloseAutoLand();
             }
             
+            // Entering the destination's auto-land zone offers to land automatically; the game
+            // pauses without the pause buttons until Yes or No.
             virtual public void EnterTriggered(GameObject gameObject)
             {
+                if (alertUp || gameObject != destination) return;
+                alertUp = true;
+                alert.gameObject.SetActive(true);
+                buttonYes.gameObject.SetActive(true);
+                buttonNo.gameObject.SetActive(true);
+                pause.SetPause(true, false);
+            }
 
+            virtual public void CloseAutoLand()
+            {
+                alertUp = false;
+                alert.gameObject.SetActive(false);
+                buttonYes.gameObject.SetActive(false);
+                buttonNo.gameObject.SetActive(false);
+                pause.SetPause(false, false);
+            }
+
+            virtual public void Update()
+            {
+                if (!alertUp) return;
+                foreach (Touch touch in Input.touches)
+                {
+                    if (touch.phase != TouchPhase.Ended) continue;
+                    if (buttonYes.HitTest(touch.position))
+                    {
+                        CloseAutoLand();
+                        game.AutoLand();
+                        return;
+                    }
+                    if (buttonNo.HitTest(touch.position))
+                    {
+                        CloseAutoLand();
+                        return;
+                    }
+                }
             }
             virtual public void  BumpSuccessfulLandings (){
                 // Function called to increment the count of successful landings. Once we have enough landings
