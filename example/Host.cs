@@ -49,7 +49,7 @@ public class Host
     private static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
     // The named active GUITexture that is enabled.
-    public static GUITexture Find(string name)
+    private static GUITexture Find(string name)
     {
         GUITexture texture = Engine.ActiveObjects.Where(go => go.name == name).Select(go => go.guiTexture).FirstOrDefault(t => t && t.enabled);
         if (!texture) throw new ArgumentException("no button " + name + " on the screen");

@@ -171,7 +171,8 @@ namespace UnityEngine
     {
         internal static System.Random source = new System.Random();
         public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
+        // Both ends can be drawn.
+        public static float Range(float min, float max) { return min + (float)(source.Next() / (double)(int.MaxValue - 1)) * (max - min); }
     }
 
     public struct Rect

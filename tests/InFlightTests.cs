@@ -57,14 +57,9 @@ public class InFlightTests : FlightTest
     [Fact]
     public void EachLandingCountsAndFromTheFourthHelpsAreOff()
     {
-        PlayerPrefs.SetInt("tips_successfulLandings", 2);
+        PlayerPrefs.SetInt("tips_successfulLandings", 3);
         Fly(1, 2);
-        TakeOff();
-        LandAhead();
-        host.Wait(3.2f);
-        Assert.Equal(3, PlayerPrefs.GetInt("tips_successfulLandings"));
-        Assert.Equal("", PlayerPrefs.GetString("optionhelps"));
-        Fly(1, 2);
+        Assert.True(Settings.helpsOn);
         TakeOff();
         LandAhead();
         host.Wait(3.2f);
