@@ -75,14 +75,25 @@ namespace UnityEngine
 
     public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
 
+    // Each scene starts with these values.
     public static class RenderSettings
     {
         public static bool fog;
         public static Color fogColor;
-        public static FogMode fogMode = FogMode.ExponentialSquared;
-        public static float fogDensity, fogStartDistance, fogEndDistance = 300;
+        public static FogMode fogMode;
+        public static float fogDensity, fogStartDistance, fogEndDistance;
         public static Color ambientLight;
         public static Material skybox;
+
+        internal static void Reset()
+        {
+            fog = false;
+            fogColor = ambientLight = default(Color);
+            fogMode = FogMode.ExponentialSquared;
+            fogDensity = fogStartDistance = 0;
+            fogEndDistance = 300;
+            skybox = null;
+        }
     }
 
     public class MeshRenderer : Component

@@ -97,9 +97,7 @@ namespace UnityEngine
             Application.quitRequested = false;
             PlayerPrefs.Forget();
             AudioListener.pause = false;
-            RenderSettings.fog = false;
-            RenderSettings.skybox = null;
-            RenderSettings.fogColor = RenderSettings.ambientLight = default(Color);
+            RenderSettings.Reset();
         }
 
         private static void Load(string name)
@@ -109,6 +107,7 @@ namespace UnityEngine
             DestroyDoomed();
             Application.loadedLevelName = name;
             Time.levelLoadTime = Time.time;
+            RenderSettings.Reset();
             if (scenes.TryGetValue(name, out Action build))
             {
                 building = true;
