@@ -99,7 +99,6 @@ namespace UnityEngine
     public class MeshRenderer : Component
     {
         public Bounds bounds;
-        public bool enabled = true;
     }
 
     public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
@@ -112,7 +111,6 @@ namespace UnityEngine
     public class ParticleEmitter : Component
     {
         public Vector3 localVelocity;
-        public bool emit = true;
     }
 
     public class ParticleAnimator : Component

@@ -20,7 +20,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
     }
 
@@ -45,7 +44,7 @@ namespace UnityEngine
                         || !Slab(origin.z, dir.z, box.center.z, box.size.z, ref near, ref far)
                         || near > best) continue;
                     best = near;
-                    hitInfo = new RaycastHit { point = origin + dir * near, distance = near, collider = box };
+                    hitInfo = new RaycastHit { point = origin + dir * near, collider = box };
                 }
             }
             return hitInfo.collider != null;

@@ -44,7 +44,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         public static Touch[] touches { get { return (Touch[])touchArray.Clone(); } }
-        public static int touchCount { get { return touchArray.Length; } }
         public static Vector3 acceleration { get; internal set; }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
