@@ -127,6 +127,7 @@ public class Helps : MonoBehaviour
                 pause.SetPause(true, false);
             }
 
+            // Yes, No, or leaving the zone close the offer and resume the game.
             virtual public void CloseAutoLand()
             {
                 alertUp = false;
@@ -142,17 +143,11 @@ public class Helps : MonoBehaviour
                 foreach (Touch touch in Input.touches)
                 {
                     if (touch.phase != TouchPhase.Ended) continue;
-                    if (buttonYes.HitTest(touch.position))
-                    {
-                        CloseAutoLand();
-                        game.AutoLand();
-                        return;
-                    }
-                    if (buttonNo.HitTest(touch.position))
-                    {
-                        CloseAutoLand();
-                        return;
-                    }
+                    bool yes = buttonYes.HitTest(touch.position);
+                    if (!yes && !buttonNo.HitTest(touch.position)) continue;
+                    CloseAutoLand();
+                    if (yes) game.AutoLand();
+                    return;
                 }
             }
             virtual public void  BumpSuccessfulLandings (){
