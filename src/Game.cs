@@ -136,7 +136,12 @@ public class Game : MonoBehaviour
 	}
 	
 	if(plane)
+	{
 	   lastAirport = destinationAirport;
+	   lastPlanePosition = plane.position;
+	   lastPlaneRotation = plane.localRotation;
+	   lastPlaneLocation = true;
+	}
 	
         // Gameplay freezes behind the success screen. Touch input still reaches Update.
         Time.timeScale = 0.0F;

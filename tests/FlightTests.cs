@@ -81,7 +81,7 @@ public class FlightTests : FlightTest
     public void LandingAtTheDestinationPaysTheReward()
     {
         PlayerPrefs.SetInt("coins", 5);
-        Fly(1, 2, 35, 12);
+        Fly(1, 2, 26, 12);
         TakeOff();
         LandAhead();
         Assert.Equal(2, Plane.landedAtAirport);
@@ -93,9 +93,14 @@ public class FlightTests : FlightTest
         Assert.Equal("Points: 12", Find<UILabel>("Reward").text);
         Assert.Equal(0, Time.timeScale);
         Assert.False(GameObject.Find("Dials"));
+        Vector3 stopped = Plane.transform.position;
         host.Tap("SuccessOk");
         Assert.Equal("MenuMissionSelect", Application.loadedLevelName);
         Assert.Equal(1, Time.timeScale);
+        for (int n = 1; n <= 3; n++) Assert.Equal(2, Find<SelectMissionButton>("Border" + n).takeoffAirport);
+        host.Tap("Border1");
+        Assert.Equal(stopped.ToString(), Plane.transform.position.ToString());
+        Assert.True(Plane.grounded);
     }
 
     [Fact]

@@ -98,15 +98,4 @@ public class MissionSelectTests : GameTest
         Assert.Equal(0, missions.computeDistance(5, 5));
         Assert.Equal(0, missions.computeDistance(9, 1));
     }
-
-    [Fact]
-    public void ALastPlaneLocationStartsEveryRouteAtTheLastAirport()
-    {
-        Start();
-        Game.lastPlaneLocation = true;
-        Game.lastAirport = 4;
-        Engine.LoadScene("MenuMissionSelect");
-        Engine.Frame();
-        for (int n = 1; n <= 7; n++) Assert.Equal(4, Row(n).takeoffAirport);
-    }
 }
