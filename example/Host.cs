@@ -1,5 +1,5 @@
-// The host's commands: taps, held touches, tilt, waiting, and what the screen shows. The tests drive
-// the game through the same calls.
+// The host's commands: taps, held touches, tilt, waiting, the game losing focus, and what the screen
+// shows. The tests drive the game through the same calls.
 using System;
 using System.Globalization;
 using System.IO;
@@ -34,6 +34,8 @@ public class Host
                 case "prefs":
                     foreach (var pair in Engine.Preferences.OrderBy(p => p.Key)) output.WriteLine(pair.Key + " = " + pair.Value);
                     break;
+                case "background": Engine.ApplicationPause(true); break;
+                case "foreground": Engine.ApplicationPause(false); break;
                 case "quit": return false;
                 default: output.WriteLine("error: unknown command " + words[0]); break;
             }
@@ -111,7 +113,7 @@ public class Host
     }
 
     // The screen: the scene, each active enabled texture with its rectangle, each active text and
-    // label, the plane and other moving objects, the camera in use, the lights and the sky.
+    // label, the plane and other moving objects, the camera in use, the lights, the compass, the sky.
     public void Show()
     {
         output.WriteLine("scene " + Application.loadedLevelName);
@@ -126,6 +128,7 @@ public class Host
                     output.WriteLine("  object " + go.name + " at " + go.transform.position + " rotation " + go.transform.eulerAngles);
                 if (c is Camera cam && cam.enabled) output.WriteLine("  camera " + go.name + " at " + go.transform.position);
                 if (c is Light light && light.enabled) output.WriteLine("  light " + go.name);
+                if (c is UITexture ui && ui.enabled) output.WriteLine("  uitexture " + go.name + " rotation " + go.transform.localEulerAngles);
             }
         }
         if (RenderSettings.skybox)
