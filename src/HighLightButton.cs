@@ -42,8 +42,8 @@ public class HighlightButton : MonoBehaviour
 		{
 
 
-			// Only Began and Moved touches count as pressing.
-			if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved)
+			// Began, Moved and Stationary touches count as pressing.
+			if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
 			{
 				if (guiTexture.HitTest(touch.position))
 			    {

@@ -54,6 +54,7 @@ public class PlaneMovement : MonoBehaviour {
 	public float groundHitDistCheck = 2f; // This is the distance that you have to be away from the ground for the ground to check
 	
 	public float developmentModeThrottle = -1;
+	private float developmentModeThrottleTime = -1; // the step the keys last moved the throttle in
 	public bool brakeAutomatically = true; // brake on the ground when the throttle is at zero
 	
 	public bool vtol; // on/off function for the plane being capable of vtol flight
@@ -266,6 +267,9 @@ public class PlaneMovement : MonoBehaviour {
 			float throttle;
 			if(developmentMode){
 				int improveHardDifficultly = 1;
+				// The keys move the throttle once per physics step, however often it is read in it.
+				if(developmentModeThrottleTime != Time.time){
+				developmentModeThrottleTime = Time.time;
 				if(Input.GetKey(KeyCode.Space)){
 					// Space and P both raise the throttle at one unit per second; L lowers it.
 					developmentModeThrottle = developmentModeThrottle + improveHardDifficultly * Time.fixedDeltaTime;
@@ -275,6 +279,7 @@ public class PlaneMovement : MonoBehaviour {
 				}
 				if(Input.GetKey(KeyCode.L)){
 					developmentModeThrottle = developmentModeThrottle - improveHardDifficultly * Time.fixedDeltaTime;
+				}
 				}
 				// Clamped to -1..1 so the speed mapping in FixedUpdate stays between 0 and
 				// maxSpeed.
@@ -793,9 +798,10 @@ public class PlaneMovement : MonoBehaviour {
 				if(destination != null){
 					var direction = destination.transform.position - transform.position;
 					var toRotation = Quaternion.LookRotation(direction);
-					// Only heading is compared; the raw difference can be near 360 when the angles
-					// straddle zero.
+					// Only heading is compared; a raw difference over 180 is taken the short way
+					// round, for angles that straddle zero.
 					var dRot = Mathf.Abs(transform.rotation.eulerAngles.y - toRotation.eulerAngles.y);
+					if(dRot > 180){dRot = 360 - dRot;}
 					
 					if(dRot > 20){
 						directionLinedUpStartTime = 0;

@@ -148,7 +148,7 @@ public class PlaneSelected : MonoBehaviour {
 		// stays darkened through the selected flag until the pop-up closes or the object is
 		// disabled.
 		foreach (Touch touch in Input.touches) {
-			if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved) {
+			if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) {
 				if (guiTexture.HitTest (touch.position)) {
 					guiTexture.color = selectedColor;
 					anyIsDown = true;
