@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -112,46 +110,46 @@ public class MissionSelect : MonoBehaviour
 		}
 		// factor is a tenth of the mean screen side and drives all sizes. For example, on 1136x640
 		// it is (1136+640)/2*0.1 = 88.8, which gives a fontSize of 15.
-		this.factor = (float)(Screen.height + Screen.width);
+		this.factor = Screen.height + Screen.width;
 		this.factor /= 2f;
 		this.factor *= 0.1f;
 		this.fontSize = (int)(this.factor * 0.18f);
-		float x = this.factor * 6f;
-		float y = this.factor * 6f;
-		this.loadingPleaseWait.pixelInset = new Rect((float)Screen.width * 0.5f - x * 0.5f, (float)Screen.height * 0.5f - y * 0.5f, x, y);
-		this.background.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
-		float height = this.factor * 0.05f;
-		float x2 = this.factor * 10f;
-		float height2 = this.factor * 1.2f;
-		this.menuLogo.pixelInset = new Rect((float)Screen.width * 0.2f - x2 / 2f, (float)Screen.height - height2 - height, x2, height2);
+		float loadingWidth = this.factor * 6f;
+		float loadingHeight = this.factor * 6f;
+		this.loadingPleaseWait.pixelInset = new Rect(Screen.width * 0.5f - loadingWidth * 0.5f, Screen.height * 0.5f - loadingHeight * 0.5f, loadingWidth, loadingHeight);
+		this.background.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
+		float gap = this.factor * 0.05f;
+		float logoWidth = this.factor * 10f;
+		float logoHeight = this.factor * 1.2f;
+		this.menuLogo.pixelInset = new Rect(Screen.width * 0.2f - logoWidth / 2f, Screen.height - logoHeight - gap, logoWidth, logoHeight);
 		// This second assignment wins, and it is the logo position that the button rows below are
 		// measured from.
-		this.menuLogo.pixelInset = new Rect((float)Screen.width * 0.05f, (float)Screen.height * 0.85f, (float)Screen.width * 0.5f, (float)Screen.width * 0.1f);
-		float height3 = this.factor * 0.7f;
-		float num = this.menuLogo.pixelInset.y - height3 * 1.8f - height;
-		// This later value replaces the first num, placing the first row 1.2 row heights below the
+		this.menuLogo.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.85f, Screen.width * 0.5f, Screen.width * 0.1f);
+		float rowHeight = this.factor * 0.7f;
+		float rowY = this.menuLogo.pixelInset.y - rowHeight * 1.8f - gap;
+		// This later value replaces the first rowY, placing the first row 1.2 row heights below the
 		// logo.
-		num = this.menuLogo.pixelInset.y - height3 * 1.2f - height;
+		rowY = this.menuLogo.pixelInset.y - rowHeight * 1.2f - gap;
 		if (this.longiPhone)
 		{
-			num += height3 * 0.7f;
+			rowY += rowHeight * 0.7f;
 		}
 		this.planes = new UnityScript.Lang.Array();
 		// The first three rows use Settings.planeIndex directly and skip the random pick. They are
 		// still added to planes, so the random rows cannot repeat that index.
-		this.createMissionButton(this.border1, this.descriptionText1, this.distanceCoinsText1, Settings.planeIndex, num);
-		num -= height3 + height;
-		this.createMissionButton(this.border2, this.descriptionText2, this.distanceCoinsText2, Settings.planeIndex, num);
-		num -= height3 + height;
-		this.createMissionButton(this.border3, this.descriptionText3, this.distanceCoinsText3, Settings.planeIndex, num);
-		num -= height3 + height;
-		this.createMissionButton(this.border4, this.descriptionText4, this.distanceCoinsText4, -1, num);
-		num -= height3 + height;
-		this.createMissionButton(this.border5, this.descriptionText5, this.distanceCoinsText5, -1, num);
-		num -= height3 + height;
-		this.createMissionButton(this.border6, this.descriptionText6, this.distanceCoinsText6, -1, num);
-		num -= height3 + height;
-		this.createMissionButton(this.border7, this.descriptionText7, this.distanceCoinsText7, -1, num);
+		this.createMissionButton(this.border1, this.descriptionText1, this.distanceCoinsText1, Settings.planeIndex, rowY);
+		rowY -= rowHeight + gap;
+		this.createMissionButton(this.border2, this.descriptionText2, this.distanceCoinsText2, Settings.planeIndex, rowY);
+		rowY -= rowHeight + gap;
+		this.createMissionButton(this.border3, this.descriptionText3, this.distanceCoinsText3, Settings.planeIndex, rowY);
+		rowY -= rowHeight + gap;
+		this.createMissionButton(this.border4, this.descriptionText4, this.distanceCoinsText4, -1, rowY);
+		rowY -= rowHeight + gap;
+		this.createMissionButton(this.border5, this.descriptionText5, this.distanceCoinsText5, -1, rowY);
+		rowY -= rowHeight + gap;
+		this.createMissionButton(this.border6, this.descriptionText6, this.distanceCoinsText6, -1, rowY);
+		rowY -= rowHeight + gap;
+		this.createMissionButton(this.border7, this.descriptionText7, this.distanceCoinsText7, -1, rowY);
 		// Only seven missions are built, so the eighth row is hidden. SetAcceptInput still touches
 		// border8, so its components must exist.
 		this.border8.gameObject.SetActive(false);
@@ -263,11 +261,9 @@ public class MissionSelect : MonoBehaviour
 				planeIndex = -1;
 				continue;
 			}
-			IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.planes);
-			while (enumerator.MoveNext())
+			foreach (int usedIndex in this.planes)
 			{
-				int num = RuntimeServices.UnboxInt32(enumerator.Current);
-				if (planeIndex == num)
+				if (planeIndex == usedIndex)
 				{
 					planeIndex = -1;
 					break;
@@ -279,99 +275,91 @@ public class MissionSelect : MonoBehaviour
 		this.planes.Add(planeIndex);
 		// The upper bound of the integer Range is exclusive, so the +1 lets cargoMax itself be
 		// drawn. For example, cargoMax 7 gives a value from 3 to 7.
-		int num2 = UnityEngine.Random.Range(this.cargoMax[planeIndex] / 2, this.cargoMax[planeIndex] + 1);
+		int cargoCount = UnityEngine.Random.Range(this.cargoMax[planeIndex] / 2, this.cargoMax[planeIndex] + 1);
 		// When cargoMax is 0 or 1 the lower bound can reach 0, so the count is clamped to at least
 		// one.
-		if (num2 < 1)
+		if (cargoCount < 1)
 		{
-			num2 = 1;
+			cargoCount = 1;
 		}
-		string text = string.Empty;
+		string cargoName = string.Empty;
 		if (this.cargoType[planeIndex] == 0)
 		{
-			text = "passengers";
+			cargoName = "passengers";
 		}
 		else if (this.cargoType[planeIndex] == 1)
 		{
-			text = "cargo";
+			cargoName = "cargo";
 		}
 		else if (this.cargoType[planeIndex] == 2)
 		{
-			text = "President";
+			cargoName = "President";
 		}
 		else if (this.cargoType[planeIndex] == 3)
 		{
-			text = "bombs";
+			cargoName = "bombs";
 		}
 		else if (this.cargoType[planeIndex] == 4)
 		{
-			text = "secret documents";
+			cargoName = "secret documents";
 		}
 		else if (this.cargoType[planeIndex] == 5)
 		{
-			text = "missiles";
+			cargoName = "missiles";
 		}
-		float num3 = this.factor * 0.7f;
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.planeButtons[planeIndex]);
-		gameObject.SetActive(true);
-		gameObject.guiTexture.pixelInset = new Rect(this.factor * 0.8f, yLocation, num3 * 2f, num3);
-		gameObject.guiTexture.pixelInset = new Rect(this.factor * 0.3f, yLocation, num3 * 2f, num3);
+		float rowHeight = this.factor * 0.7f;
+		GameObject planeButton = (GameObject)UnityEngine.Object.Instantiate(this.planeButtons[planeIndex]);
+		planeButton.SetActive(true);
+		planeButton.guiTexture.pixelInset = new Rect(this.factor * 0.8f, yLocation, rowHeight * 2f, rowHeight);
+		planeButton.guiTexture.pixelInset = new Rect(this.factor * 0.3f, yLocation, rowHeight * 2f, rowHeight);
 		// The lock icon is added only for a lock status above 0 and not equal to 4. It is tied to
 		// this border's SelectMissionButton so ClearLock can hide it later.
 		if (this.locks.planeLockStatus[planeIndex] > 0 && this.locks.planeLockStatus[planeIndex] != 4)
 		{
-			GUITexture gUITexture = (GUITexture)UnityEngine.Object.Instantiate(this.lockPrefab, new Vector3(0f, 0f, 8f), Quaternion.identity);
-			gUITexture.gameObject.SetActive(true);
-			gUITexture.pixelInset = this.lockPrefab.pixelInset;
-			// num4 is negative, so subtracting it pushes the lock a sixth of its width past the
+			GUITexture lockTexture = (GUITexture)UnityEngine.Object.Instantiate(this.lockPrefab, new Vector3(0f, 0f, 8f), Quaternion.identity);
+			lockTexture.gameObject.SetActive(true);
+			lockTexture.pixelInset = this.lockPrefab.pixelInset;
+			// padding is negative, so subtracting it pushes the lock a sixth of its width past the
 			// plane icon's top-right corner.
-			float num4 = -gUITexture.pixelInset.width / 6f;
-			float num5 = gameObject.guiTexture.pixelInset.xMax - gUITexture.pixelInset.width - num4;
-			Rect pixelInset = gUITexture.pixelInset;
-			float num6 = num5;
-			pixelInset.x = num6;
-			gUITexture.pixelInset = pixelInset;
-			float num7 = gameObject.guiTexture.pixelInset.yMax - gUITexture.pixelInset.height - num4;
-			Rect pixelInset2 = gUITexture.pixelInset;
-			float num8 = num7;
-			pixelInset2.y = num8;
-			gUITexture.pixelInset = pixelInset2;
-			((SelectMissionButton)border.gameObject.GetComponent(typeof(SelectMissionButton))).lockGUITexture = gUITexture;
-			float num9 = this.factor * 0.28f;
-			Rect pixelInset3 = gUITexture.pixelInset;
-			float num10 = num9;
-			pixelInset3.width = num10;
-			gUITexture.pixelInset = pixelInset3;
-			float num11 = this.factor * 0.28f;
-			Rect pixelInset4 = gUITexture.pixelInset;
-			float num12 = num11;
-			pixelInset4.height = num12;
-			gUITexture.pixelInset = pixelInset4;
+			float padding = -lockTexture.pixelInset.width / 6f;
+			float x = planeButton.guiTexture.pixelInset.xMax - lockTexture.pixelInset.width - padding;
+			Rect inset = lockTexture.pixelInset;
+			inset.x = x;
+			lockTexture.pixelInset = inset;
+			float y = planeButton.guiTexture.pixelInset.yMax - lockTexture.pixelInset.height - padding;
+			inset = lockTexture.pixelInset;
+			inset.y = y;
+			lockTexture.pixelInset = inset;
+			((SelectMissionButton)border.gameObject.GetComponent(typeof(SelectMissionButton))).lockGUITexture = lockTexture;
+			inset = lockTexture.pixelInset;
+			inset.width = this.factor * 0.28f;
+			lockTexture.pixelInset = inset;
+			inset = lockTexture.pixelInset;
+			inset.height = this.factor * 0.28f;
+			lockTexture.pixelInset = inset;
 		}
-		border.pixelInset = new Rect(this.factor * 2.4f, yLocation, this.factor * 8f, num3);
+		border.pixelInset = new Rect(this.factor * 2.4f, yLocation, this.factor * 8f, rowHeight);
 		if (this.longiPhone)
 		{
-			float num13 = border.pixelInset.width + num3 * 1.5f;
-			Rect pixelInset5 = border.pixelInset;
-			float num14 = num13;
-			pixelInset5.width = num14;
-			border.pixelInset = pixelInset5;
+			Rect inset = border.pixelInset;
+			inset.width = border.pixelInset.width + rowHeight * 1.5f;
+			border.pixelInset = inset;
 		}
 		// This final assignment replaces the earlier rect and the long-iPhone widening above it.
-		border.pixelInset = new Rect(this.factor * 1.8f, yLocation, this.factor * 9.5f, num3);
-		int num15 = UnityEngine.Random.Range(1, 9);
+		border.pixelInset = new Rect(this.factor * 1.8f, yLocation, this.factor * 9.5f, rowHeight);
+		int takeoffAirport = UnityEngine.Random.Range(1, 9);
 		// When a last plane location is set, takeoff is taken from Game.lastAirport instead of
 		// being drawn at random.
 		if (Game.lastPlaneLocation)
 		{
-			num15 = Game.lastAirport;
+			takeoffAirport = Game.lastAirport;
 		}
-		int num16 = UnityEngine.Random.Range(1, 9);
+		int destinationAirport = UnityEngine.Random.Range(1, 9);
 		// The destination is redrawn until it differs from takeoff, and both stay in 1 to 8
 		// because the upper bound is exclusive.
-		while (num16 == num15)
+		while (destinationAirport == takeoffAirport)
 		{
-			num16 = UnityEngine.Random.Range(1, 9);
+			destinationAirport = UnityEngine.Random.Range(1, 9);
 		}
 		// For these planes the airports 2, 3 and 5 are remapped to 1, 6 and 8. If that makes both
 		// ends equal, the destination is moved to 8 or 1 so the route still has two different
@@ -391,97 +379,89 @@ public class MissionSelect : MonoBehaviour
 		case 35:
 		case 36:
 		case 37:
-			if (num15 == 2)
+			if (takeoffAirport == 2)
 			{
-				num15 = 1;
+				takeoffAirport = 1;
 			}
-			if (num15 == 3)
+			if (takeoffAirport == 3)
 			{
-				num15 = 6;
+				takeoffAirport = 6;
 			}
-			if (num15 == 5)
+			if (takeoffAirport == 5)
 			{
-				num15 = 8;
+				takeoffAirport = 8;
 			}
-			if (num16 == 2)
+			if (destinationAirport == 2)
 			{
-				num16 = 1;
+				destinationAirport = 1;
 			}
-			if (num16 == 3)
+			if (destinationAirport == 3)
 			{
-				num16 = 6;
+				destinationAirport = 6;
 			}
-			if (num16 == 5)
+			if (destinationAirport == 5)
 			{
-				num16 = 8;
+				destinationAirport = 8;
 			}
-			if (num15 == num16)
+			if (takeoffAirport == destinationAirport)
 			{
-				if (num15 == 1)
+				if (takeoffAirport == 1)
 				{
-					num16 = 8;
+					destinationAirport = 8;
 				}
 				else
 				{
-					num16 = 1;
+					destinationAirport = 1;
 				}
 			}
 			break;
 		}
-		descriptionGuiText.text = "    " + this.airportNames[num15] + " to " + this.airportNames[num16];
+		descriptionGuiText.text = "    " + this.airportNames[takeoffAirport] + " to " + this.airportNames[destinationAirport];
 		SelectMissionButton selectMissionButton = (SelectMissionButton)border.gameObject.GetComponent("SelectMissionButton");
-		selectMissionButton.takeoffAirport = num15;
-		selectMissionButton.destinationAirport = num16;
+		selectMissionButton.takeoffAirport = takeoffAirport;
+		selectMissionButton.destinationAirport = destinationAirport;
 		selectMissionButton.planeIndex = planeIndex;
 		descriptionGuiText.fontSize = this.fontSize;
 		descriptionGuiText.material.color = Color.black;
-		float num17 = border.pixelInset.x + this.factor * 0.2f;
-		Vector2 pixelOffset = descriptionGuiText.pixelOffset;
-		float x = num17;
-		pixelOffset.x = x;
-		descriptionGuiText.pixelOffset = pixelOffset;
-		float num18 = border.pixelInset.y + border.pixelInset.height / 2f;
-		Vector2 pixelOffset2 = descriptionGuiText.pixelOffset;
-		float y = num18;
-		pixelOffset2.y = y;
-		descriptionGuiText.pixelOffset = pixelOffset2;
-		float num19 = 1.3f;
-		descriptionGuiText.fontSize = (int)((float)this.fontSize * num19);
+		Vector2 offset = descriptionGuiText.pixelOffset;
+		offset.x = border.pixelInset.x + this.factor * 0.2f;
+		descriptionGuiText.pixelOffset = offset;
+		offset = descriptionGuiText.pixelOffset;
+		offset.y = border.pixelInset.y + border.pixelInset.height / 2f;
+		descriptionGuiText.pixelOffset = offset;
+		float fontScale = 1.3f;
+		descriptionGuiText.fontSize = (int)(this.fontSize * fontScale);
 		descriptionGuiText.fontStyle = FontStyle.Normal;
-		int num20 = this.computeDistance(num15, num16);
-		string text2 = "        ";
-		if (num20 < 100)
+		int distance = this.computeDistance(takeoffAirport, destinationAirport);
+		string distanceCoins = "        ";
+		if (distance < 100)
 		{
-			text2 += "  ";
+			distanceCoins += "  ";
 		}
 		// The displayed distance is overwritten with 100 after the padding choice, so the padding
 		// reflects the real distance while the text always shows 100.
-		num20 = 100;
-		float num21 = Mathf.Round((float)num2 * (float)num20 * 0.01f * this.coinMultiplier[planeIndex]);
+		distance = 100;
+		float reward = Mathf.Round(cargoCount * distance * 0.01f * this.coinMultiplier[planeIndex]);
 		// This overwrites the multiplier formula, so the reward equals the cargo count. For
 		// example, a cargo count of 5 gives 5 coins.
-		num21 = Mathf.Round((float)num2);
+		reward = Mathf.Round(cargoCount);
 		// A reward of exactly 666 is shown and paid as 665.
-		if (num21 == 666.0)
+		if (reward == 666.0)
 		{
-			num21 = 665f;
+			reward = 665f;
 		}
-		selectMissionButton.missionReward = (int)num21;
-		text2 = text2 + num20 + " miles   Coins: " + num21;
-		distanceCoinsGuiText.text = text2;
+		selectMissionButton.missionReward = (int)reward;
+		distanceCoins = distanceCoins + distance + " miles   Coins: " + reward;
+		distanceCoinsGuiText.text = distanceCoins;
 		distanceCoinsGuiText.fontSize = this.fontSize;
 		distanceCoinsGuiText.material.color = Color.black;
-		float num22 = border.pixelInset.x + border.pixelInset.width - this.factor * 0.2f;
-		Vector2 pixelOffset3 = distanceCoinsGuiText.pixelOffset;
-		float x2 = num22;
-		pixelOffset3.x = x2;
-		distanceCoinsGuiText.pixelOffset = pixelOffset3;
-		float num23 = border.pixelInset.y + border.pixelInset.height / 2f;
-		Vector2 pixelOffset4 = distanceCoinsGuiText.pixelOffset;
-		float y2 = num23;
-		pixelOffset4.y = y2;
-		distanceCoinsGuiText.pixelOffset = pixelOffset4;
-		distanceCoinsGuiText.fontSize = (int)((float)this.fontSize * num19);
+		offset = distanceCoinsGuiText.pixelOffset;
+		offset.x = border.pixelInset.x + border.pixelInset.width - this.factor * 0.2f;
+		distanceCoinsGuiText.pixelOffset = offset;
+		offset = distanceCoinsGuiText.pixelOffset;
+		offset.y = border.pixelInset.y + border.pixelInset.height / 2f;
+		distanceCoinsGuiText.pixelOffset = offset;
+		distanceCoinsGuiText.fontSize = (int)(this.fontSize * fontScale);
 		distanceCoinsGuiText.fontStyle = FontStyle.Normal;
 	}
 
