@@ -28,22 +28,22 @@ public class Pause : MonoBehaviour
 
 	public void Start()
 	{
-		this.buttonPause.pixelInset = new Rect((float)Screen.width * 0.86f, (float)Screen.height * 0.86f, (float)Screen.height * 0.1f, (float)Screen.height * 0.1f);
+		this.buttonPause.pixelInset = new Rect(Screen.width * 0.86f, Screen.height * 0.86f, Screen.height * 0.1f, Screen.height * 0.1f);
 		if (Locks.device == Device.iPhone)
 		{
-			this.buttonPause.pixelInset = new Rect((float)Screen.width - (float)Screen.height * 0.19f, (float)Screen.height * 0.83f, (float)Screen.height * 0.15f, (float)Screen.height * 0.15f);
+			this.buttonPause.pixelInset = new Rect(Screen.width - Screen.height * 0.19f, Screen.height * 0.83f, Screen.height * 0.15f, Screen.height * 0.15f);
 		}
 		else if (Locks.device == Device.AndroidPhone)
 		{
-			this.buttonPause.pixelInset = new Rect((float)Screen.width * 0.92f, (float)Screen.height * 0.86f, (float)Screen.height * 0.1f, (float)Screen.height * 0.1f);
+			this.buttonPause.pixelInset = new Rect(Screen.width * 0.92f, Screen.height * 0.86f, Screen.height * 0.1f, Screen.height * 0.1f);
 		}
 		else if (Locks.device == Device.AndroidTablet)
 		{
-			this.buttonPause.pixelInset = new Rect((float)Screen.width * 0.92f, (float)Screen.height * 0.86f, (float)Screen.height * 0.1f, (float)Screen.height * 0.1f);
+			this.buttonPause.pixelInset = new Rect(Screen.width * 0.92f, Screen.height * 0.86f, Screen.height * 0.1f, Screen.height * 0.1f);
 		}
-		this.buttonBackToGame.pixelInset = new Rect((float)Screen.height * -0.2f, (float)Screen.height * 0f, (float)Screen.height * 0.4f, (float)Screen.height * 0.13f);
-		this.buttonMainMenu.pixelInset = new Rect((float)Screen.height * -0.2f, (float)Screen.height * -0.16f, (float)Screen.height * 0.4f, (float)Screen.height * 0.13f);
-		this.buttonExitGame.pixelInset = new Rect((float)Screen.height * -0.2f, (float)Screen.height * -0.32f, (float)Screen.height * 0.4f, (float)Screen.height * 0.13f);
+		this.buttonBackToGame.pixelInset = new Rect(Screen.height * -0.2f, Screen.height * 0f, Screen.height * 0.4f, Screen.height * 0.13f);
+		this.buttonMainMenu.pixelInset = new Rect(Screen.height * -0.2f, Screen.height * -0.16f, Screen.height * 0.4f, Screen.height * 0.13f);
+		this.buttonExitGame.pixelInset = new Rect(Screen.height * -0.2f, Screen.height * -0.32f, Screen.height * 0.4f, Screen.height * 0.13f);
 		this.buttonPause.gameObject.SetActive(true);
 		this.buttonMainMenu.gameObject.SetActive(false);
 		this.buttonBackToGame.gameObject.SetActive(false);
@@ -63,7 +63,7 @@ public class Pause : MonoBehaviour
 	{
 		if (pause)
 		{
-			if (!this.pauseIsActive && (double)Time.timeScale > 0.0)
+			if (!this.pauseIsActive && Time.timeScale > 0f)
 			{
 				this.SetPause(true, true);
 			}
@@ -75,7 +75,6 @@ public class Pause : MonoBehaviour
 				Camera[] cameras = this.settings.cameras;
 				for (int i = 0; i < cameras.Length; i++)
 				{
-					AudioListener component = (AudioListener)cameras[i].gameObject.GetComponent("AudioListener");
 					AudioListener.pause = true;
 				}
 			}
@@ -107,7 +106,6 @@ public class Pause : MonoBehaviour
 			Camera[] cameras = this.settings.cameras;
 			for (int i = 0; i < cameras.Length; i++)
 			{
-				AudioListener component = (AudioListener)cameras[i].gameObject.GetComponent("AudioListener");
 				AudioListener.pause = pause;
 			}
 		}

@@ -257,7 +257,6 @@ public virtual void Start(){
 		SwitchSkybox(skybox);
 	}
 	foreach (UnityEngine.Camera cam in cameras) {
-		UnityEngine.AudioListener listener = (UnityEngine.AudioListener)cam.gameObject.GetComponent(typeof(UnityEngine.AudioListener));
 		// One global pause flag mutes all audio when sound is off; it is set once per camera, to
 		// the same value.
 		UnityEngine.AudioListener.pause = !soundOn;
