@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Chase camera that stays behind the target plane's heading, with damped yaw and height.
@@ -62,11 +61,8 @@ public class PlaneFollow : MonoBehaviour {
 	public float heightAdjustDamping = 3;
 	private float heightAdjust = 0;
 	
-	/// <summary>
-	/// These are held as object, so every use has to unbox them back to float.
-	/// </summary>
-	public object wantedRotationAngleY;
-	public object currentRotationAngleY;
+	public float wantedRotationAngleY;
+	public float currentRotationAngleY;
 	
 	// Use this for initialization
 	public virtual void Start () {
@@ -92,7 +88,6 @@ public class PlaneFollow : MonoBehaviour {
 		distanceFactor = settings.getFollowDistance();
 		heightFactor = settings.getFollowHeight();
 		
-		var bounds = targetRenderer.bounds;
 		distance = planeSize * distanceFactor;
 		height = planeSize * heightFactor;
 		heightAdd = heightAddFactor;
@@ -113,7 +108,7 @@ public class PlaneFollow : MonoBehaviour {
 		transform.position = pos;
 		
 		// Faster planes get a stronger height follow: maxSpeed 0 gives 0.5 and 60000 gives 1.
-		planeDampening = Mathf.Lerp(0.5f,1f,(float)targetPlaneMovement.maxSpeed/60000f);
+		planeDampening = Mathf.Lerp(0.5f,1f,targetPlaneMovement.maxSpeed/60000f);
 
 		switchedTime = Time.timeSinceLevelLoad;
 		justSwitched = true;
@@ -185,11 +180,11 @@ public class PlaneFollow : MonoBehaviour {
 			currentRotationAngleY = wantedRotationAngleY;
 			currentHeight = wantedHeight;
 		} else {
-			currentRotationAngleY = Mathf.LerpAngle((float)currentRotationAngleY, (float)wantedRotationAngleY, rotationDamping * Time.fixedDeltaTime);
+			currentRotationAngleY = Mathf.LerpAngle(currentRotationAngleY, wantedRotationAngleY, rotationDamping * Time.fixedDeltaTime);
 		
 		
 			// Height follow speeds up with the plane: speed 0 gives 0.5 and 50000 gives 2.
-			float speedDiff = Mathf.Lerp(0.5f,2f,(float)targetPlaneMovement.speed/50000f);
+			float speedDiff = Mathf.Lerp(0.5f,2f,targetPlaneMovement.speed/50000f);
 
 			// inSlowSwitchSpan is only ever set to false in this code, so this blend is never
 			// reached.
@@ -202,7 +197,7 @@ public class PlaneFollow : MonoBehaviour {
 		
 		
 		
-		currentRotation = Quaternion.Euler(currentRotationAngleX, (float)currentRotationAngleY, currentRotationAngleZ);
+		currentRotation = Quaternion.Euler(currentRotationAngleX, currentRotationAngleY, currentRotationAngleZ);
 
 		Change ();
 

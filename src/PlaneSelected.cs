@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Menu tile for one plane or one pack; a touch released over it opens the mission menu, an unlock
