@@ -54,8 +54,7 @@ public class Game : MonoBehaviour
         {
     		foreach (Touch touch in Input.touches)
     		{
-                Vector2 coords = new Vector2();
-                coords = touch.position;
+                Vector2 coords = touch.position;
     		
     			if (touch.phase == TouchPhase.Ended)
     			{

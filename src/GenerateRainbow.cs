@@ -11,7 +11,6 @@ public class GenerateRainbow : MonoBehaviour
 	public bool curveTypeA;
 	
 	virtual public void  New (){
-	var ascending = true;
 	
 		LineRenderer line = ((LineRenderer)(GetComponent((typeof(LineRenderer)))));
 		// One vertex per segment, so segments must be at least 1 for a visible line.
@@ -23,7 +22,7 @@ public class GenerateRainbow : MonoBehaviour
 			// When curveTypeA is true, y rises linearly and z quadratically. Otherwise y forms an
 			// arch that is zero at i=0. For example, with 10 segments, i=5 gives 25/30 of
 			// ySpacing.
-			if(curveTypeA == ascending)
+			if(curveTypeA)
 				line.SetPosition((int)i, new Vector3(0, i*ySpacing,i*i*zSpacing));
 			else
 				line.SetPosition((int)i, new Vector3(0, -i*(i-segments)/(3*segments)*ySpacing,i*zSpacing));

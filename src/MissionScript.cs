@@ -60,13 +60,13 @@ public bool on = false;					//turn on/off the indicator
 		
 			Vector3 heading = plane.transform.position - destination.transform.position;
 		
-			float theweirdrotation = -Quaternion.LookRotation(heading).eulerAngles.y;
+			float bearing = -Quaternion.LookRotation(heading).eulerAngles.y;
 		
-			Quaternion aaa = transform.localRotation;
-			Vector3 xyz = aaa.eulerAngles;
-			xyz.z = theweirdrotation;
-			aaa.eulerAngles = xyz;
-			transform.localRotation = aaa;
+			Quaternion rotation = transform.localRotation;
+			Vector3 angles = rotation.eulerAngles;
+			angles.z = bearing;
+			rotation.eulerAngles = angles;
+			transform.localRotation = rotation;
 			}
 		}
 	}

@@ -11,9 +11,8 @@ public class RotateProps : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void  Update (){
 		print ("SPEED: "+speed);
-		float tempZ = 120;
 		Vector3 angles = transform.eulerAngles;
-		angles.x = tempZ;
+		angles.x = 120;
 		transform.eulerAngles = angles;
 	}
 	
