@@ -26,24 +26,24 @@ public class InsideCameraScript : MonoBehaviour
  		if (!settings.target) return;
  
  		//calculate current rotation angles
- 		float wantedRotationAngle = settings.target.eulerAngles.x;
- 		float wantedRotationAngle2 = settings.target.eulerAngles.z;
- 		float wantedRotationAngle3 = settings.target.eulerAngles.y;
+ 		float wantedRotationAngleX = settings.target.eulerAngles.x;
+ 		float wantedRotationAngleZ = settings.target.eulerAngles.z;
+ 		float wantedRotationAngleY = settings.target.eulerAngles.y;
  		// height is copied from PlaneFollow in OnEnable and stays 0 until then.
  		float wantedHeight = settings.target.position.y + height/3;
  
-		float currentRotationAngle = transform.eulerAngles.x;
-		float currentRotationAngle2 = transform.eulerAngles.z;
-		float currentRotationAngle3 = transform.eulerAngles.y;
+		float currentRotationAngleX = transform.eulerAngles.x;
+		float currentRotationAngleZ = transform.eulerAngles.z;
+		float currentRotationAngleY = transform.eulerAngles.y;
 		float currentHeight = transform.position.y;
 
-        currentRotationAngle = settings.target.eulerAngles.x;
-		currentRotationAngle2 = settings.target.eulerAngles.z;
-		currentRotationAngle3 = wantedRotationAngle3;
+        currentRotationAngleX = settings.target.eulerAngles.x;
+		currentRotationAngleZ = settings.target.eulerAngles.z;
+		currentRotationAngleY = wantedRotationAngleY;
 		currentHeight = wantedHeight;
 
  		//convert the angle into a rotation
- 		var currentRotation = Quaternion.Euler (currentRotationAngle, currentRotationAngle3, currentRotationAngle2);
+ 		var currentRotation = Quaternion.Euler (currentRotationAngleX, currentRotationAngleY, currentRotationAngleZ);
  
  		//set the position anf the rotation
  		transform.position = settings.target.position;
