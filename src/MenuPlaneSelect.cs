@@ -60,21 +60,19 @@ public class MenuPlaneSelect : MonoBehaviour  {
 		locksSingleton = GameObject.Find("Locks").GetComponent<Locks>();
 		
 		float buttonPadding;
-		float buttonYSpace;
+		float buttonXStart;
 		
 		float buttonW;
 		float buttonH;
 		
 		float yLoc;
 		
-	    float xyRatio = 1.0f;
 	    float lockSize;
 	    
 	    
-	    xyRatio = Screen.height+Screen.width; xyRatio = (xyRatio/2); xyRatio = xyRatio*0.1f;
 	    
 	    buttonPadding = 0.120f;
-	    buttonYSpace = 0.06f;
+	    buttonXStart = 0.06f;
 	    // Buttons are a tenth of the screen width and square, so on a 1024 px wide screen they are
 	    // 102.4 px each and lock icons are a third of that, about 34 px.
 	    buttonW = Screen.width*0.1f;        //how wide are the buttons
@@ -110,14 +108,14 @@ public class MenuPlaneSelect : MonoBehaviour  {
     
 	// Button n in a row sits at x = width*(0.06 + 0.12*n); at 1024 px n=3 is at about 430 px. The
 	// eighth button uses a factor of 70, which places it well beyond the right edge.
-	buttonNightHawk.pixelInset = new Rect(Screen.width*buttonYSpace, yLoc, buttonW, buttonH);
-    buttonFlyingFortress.pixelInset = new Rect(Screen.width*(buttonYSpace+buttonPadding), yLoc, buttonW, buttonH);
-    buttonArcticTern.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*2)), yLoc, buttonW, buttonH);
-    buttonHellcat.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*3)), yLoc, buttonW, buttonH);
-    buttonSeaSparrow.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*4)), yLoc, buttonW, buttonH);
-    buttonAlbatross.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*5)), yLoc, buttonW, buttonH);
-    buttonSeaEagle.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*6)), yLoc, buttonW, buttonH);
-    buttonBug.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*70)), yLoc, buttonW, buttonH);
+	buttonNightHawk.pixelInset = new Rect(Screen.width*buttonXStart, yLoc, buttonW, buttonH);
+    buttonFlyingFortress.pixelInset = new Rect(Screen.width*(buttonXStart+buttonPadding), yLoc, buttonW, buttonH);
+    buttonArcticTern.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*2)), yLoc, buttonW, buttonH);
+    buttonHellcat.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*3)), yLoc, buttonW, buttonH);
+    buttonSeaSparrow.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*4)), yLoc, buttonW, buttonH);
+    buttonAlbatross.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*5)), yLoc, buttonW, buttonH);
+    buttonSeaEagle.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*6)), yLoc, buttonW, buttonH);
+    buttonBug.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*70)), yLoc, buttonW, buttonH);
 	if(Locks.os == OS.iOS)
     	yLoc = Screen.height*0.35f;
     else
@@ -126,27 +124,27 @@ public class MenuPlaneSelect : MonoBehaviour  {
     tabCargo.pixelInset = new Rect(0, yLoc-(buttonH*0.1f), Screen.width, buttonH*1.2f);
     unlockCargo.pixelInset = new Rect(Screen.width*0.90f, yLoc+0.1f, Screen.width*0.1f, Screen.width*0.05f);
 
-    button322Heavy.pixelInset = new Rect(Screen.width*buttonYSpace, yLoc, buttonW, buttonH);
-    buttonHornet.pixelInset = new Rect(Screen.width*(buttonYSpace+buttonPadding), yLoc, buttonW, buttonH);
-    buttonCobra.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*2)), yLoc, buttonW, buttonH);
-    buttonHarrier.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*3)), yLoc, buttonW, buttonH);
-    buttonFulcrum.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*4)), yLoc, buttonW, buttonH);
-    buttonSeahorse.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*5)), yLoc, buttonW, buttonH);
-    buttonTornado.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*6)), yLoc, buttonW, buttonH);
-    buttonX3.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*70)), yLoc, buttonW, buttonH);
+    button322Heavy.pixelInset = new Rect(Screen.width*buttonXStart, yLoc, buttonW, buttonH);
+    buttonHornet.pixelInset = new Rect(Screen.width*(buttonXStart+buttonPadding), yLoc, buttonW, buttonH);
+    buttonCobra.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*2)), yLoc, buttonW, buttonH);
+    buttonHarrier.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*3)), yLoc, buttonW, buttonH);
+    buttonFulcrum.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*4)), yLoc, buttonW, buttonH);
+    buttonSeahorse.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*5)), yLoc, buttonW, buttonH);
+    buttonTornado.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*6)), yLoc, buttonW, buttonH);
+    buttonX3.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*70)), yLoc, buttonW, buttonH);
 
 	yLoc = Screen.height*0.1f;
     tabMilitary.pixelInset = new Rect(0, yLoc-(buttonH*0.1f), Screen.width, buttonH*1.2f);
     unlockMilitary.pixelInset = new Rect(Screen.width*0.90f, yLoc+0.1f, Screen.width*0.1f, Screen.width*0.05f);
 
-    buttonSeaKing.pixelInset = new Rect(Screen.width*buttonYSpace, yLoc, buttonW, buttonH);
-    buttonLightning.pixelInset = new Rect(Screen.width*(buttonYSpace+buttonPadding), yLoc, buttonW, buttonH);
-    buttonUS101.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*2)), yLoc, buttonW, buttonH);
-    buttonPelican.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*3)), yLoc, buttonW, buttonH);
-    buttonOstrich.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*4)), yLoc, buttonW, buttonH);
-    buttonBandit.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*5)), yLoc, buttonW, buttonH);
-	buttonThor.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*6)), yLoc, buttonW, buttonH);
-    buttonComanche.pixelInset = new Rect(Screen.width*(buttonYSpace+(buttonPadding*70)), yLoc, buttonW, buttonH);
+    buttonSeaKing.pixelInset = new Rect(Screen.width*buttonXStart, yLoc, buttonW, buttonH);
+    buttonLightning.pixelInset = new Rect(Screen.width*(buttonXStart+buttonPadding), yLoc, buttonW, buttonH);
+    buttonUS101.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*2)), yLoc, buttonW, buttonH);
+    buttonPelican.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*3)), yLoc, buttonW, buttonH);
+    buttonOstrich.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*4)), yLoc, buttonW, buttonH);
+    buttonBandit.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*5)), yLoc, buttonW, buttonH);
+	buttonThor.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*6)), yLoc, buttonW, buttonH);
+    buttonComanche.pixelInset = new Rect(Screen.width*(buttonXStart+(buttonPadding*70)), yLoc, buttonW, buttonH);
 		
 	
 	
