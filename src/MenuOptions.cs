@@ -37,64 +37,64 @@ public class MenuOptions : MonoBehaviour {
 	}
 	
     public void Start() {
-    float xyRatio = 1.0f;
-    // xyRatio is a tenth of the mean screen side, so on a 1024x768 screen it is (768+1024)/2*0.1 =
+    float size = 1.0f;
+    // size is a tenth of the mean screen side, so on a 1024x768 screen it is (768+1024)/2*0.1 =
     // 89.6 px; every button is then 3 by 1 of these units, about 269x90 px.
-    xyRatio = Screen.height+Screen.width; xyRatio = (xyRatio/2); xyRatio = xyRatio*0.1f;
+    size = Screen.height+Screen.width; size = (size/2); size = size*0.1f;
     // Background; full screen
     background.pixelInset = new Rect(0, 0, Screen.width, Screen.height);   
     
     // Button: joystick on/off
-    buttonJoystick.pixelInset = new Rect(Screen.width*0.05f, Screen.height*0.56f, xyRatio*3, xyRatio*1);
+    buttonJoystick.pixelInset = new Rect(Screen.width*0.05f, Screen.height*0.56f, size*3, size*1);
     
     // Button: difficulty
-    buttonDifficulty.pixelInset = new Rect(Screen.width*0.05f, Screen.height*0.42f, xyRatio*3, xyRatio*1);
+    buttonDifficulty.pixelInset = new Rect(Screen.width*0.05f, Screen.height*0.42f, size*3, size*1);
     
     // Button: tips
-    buttonHelps.pixelInset = new Rect(Screen.width*0.05f, Screen.height*0.28f, xyRatio*3, xyRatio*1);
+    buttonHelps.pixelInset = new Rect(Screen.width*0.05f, Screen.height*0.28f, size*3, size*1);
     
     // Button: Sound
-    buttonSound.pixelInset = new Rect(Screen.width*0.05f, Screen.height*0.14f, xyRatio*3, xyRatio*1);
+    buttonSound.pixelInset = new Rect(Screen.width*0.05f, Screen.height*0.14f, size*3, size*1);
     
 
     // Button: Done
-    buttonDone.pixelInset = new Rect(Screen.width*0.6f, Screen.height*0.14f, xyRatio*3, xyRatio*1);
+    buttonDone.pixelInset = new Rect(Screen.width*0.6f, Screen.height*0.14f, size*3, size*1);
     
     // Logo (top)
-    menuLogo.pixelInset = new Rect(Screen.width*0.1f, Screen.height*0.7f, xyRatio*6f, xyRatio*1.4f);
+    menuLogo.pixelInset = new Rect(Screen.width*0.1f, Screen.height*0.7f, size*6f, size*1.4f);
     
 	// Option: easy 
-	optionEasy.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.42f, xyRatio*3f, xyRatio*1);
+	optionEasy.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.42f, size*3f, size*1);
 	
 	// Option: normal
-	optionNormal.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.42f, xyRatio*3f, xyRatio*1);
+	optionNormal.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.42f, size*3f, size*1);
 	
 	// Option: hard
-	optionHard.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.42f, xyRatio*3f, xyRatio*1);
+	optionHard.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.42f, size*3f, size*1);
 		
 	// Option: Joystick Normal
-	optionJoystickNormal.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.56f, xyRatio*3f, xyRatio*1);
+	optionJoystickNormal.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.56f, size*3f, size*1);
 	
 	// Option: Joystick Reversed
-	optionJoystickReversed.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.56f, xyRatio*3f, xyRatio*1);    
+	optionJoystickReversed.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.56f, size*3f, size*1);    
 	
 	// Option: Accelerometer Low
-	optionAccelerometerLow.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.56f, xyRatio*3f, xyRatio*1);    
+	optionAccelerometerLow.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.56f, size*3f, size*1);    
 
 	// Option: Accelerometer High
-	optionAccelerometerHigh.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.56f, xyRatio*3f, xyRatio*1);    
+	optionAccelerometerHigh.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.56f, size*3f, size*1);    
 	
 	// Option: Helps on
-	optionHelpsOn.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.28f, xyRatio*3f, xyRatio*1);    
+	optionHelpsOn.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.28f, size*3f, size*1);    
 	
 	// Option: Helps off
-	optionHelpsOff.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.28f, xyRatio*3f, xyRatio*1);    
+	optionHelpsOff.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.28f, size*3f, size*1);    
 	
 	// Option: Sound on
-	optionSoundOn.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.14f, xyRatio*3f, xyRatio*1);    
+	optionSoundOn.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.14f, size*3f, size*1);    
 	
 	// Option: Sound off
-	optionSoundOff.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.14f, xyRatio*3f, xyRatio*1);    
+	optionSoundOff.pixelInset = new Rect(Screen.width*0.32f, Screen.height*0.14f, size*3f, size*1);    
 	
 	// An empty string means nothing was stored yet; PlayerPrefs.GetString returns "" for a missing
 	// key, so each option falls back to its default here.
