@@ -266,19 +266,19 @@ public class PlaneMovement : MonoBehaviour {
 			// Keyboard throttle in development mode
 			float throttle;
 			if(developmentMode){
-				int improveHardDifficultly = 1;
+				int keyThrottleRate = 1;
 				// The keys move the throttle once per physics step, however often it is read in it.
 				if(developmentModeThrottleTime != Time.time){
 				developmentModeThrottleTime = Time.time;
 				if(Input.GetKey(KeyCode.Space)){
 					// Space and P both raise the throttle at one unit per second; L lowers it.
-					developmentModeThrottle = developmentModeThrottle + improveHardDifficultly * Time.fixedDeltaTime;
+					developmentModeThrottle = developmentModeThrottle + keyThrottleRate * Time.fixedDeltaTime;
 				}
 				if(Input.GetKey(KeyCode.P)){
-					developmentModeThrottle = developmentModeThrottle + improveHardDifficultly * Time.fixedDeltaTime;
+					developmentModeThrottle = developmentModeThrottle + keyThrottleRate * Time.fixedDeltaTime;
 				}
 				if(Input.GetKey(KeyCode.L)){
-					developmentModeThrottle = developmentModeThrottle - improveHardDifficultly * Time.fixedDeltaTime;
+					developmentModeThrottle = developmentModeThrottle - keyThrottleRate * Time.fixedDeltaTime;
 				}
 				}
 				// Clamped to -1..1 so the speed mapping in FixedUpdate stays between 0 and
@@ -600,11 +600,11 @@ public class PlaneMovement : MonoBehaviour {
 		// End Vtol
 		
 		// Grounded stuff
-		var castOrigin = new Vector3(0,-1,0);
+		var castDirection = new Vector3(0,-1,0);
 		RaycastHit groundHitInfo = default(RaycastHit);
 		// Below minimumAirspeed the block runs even without a hit, so groundHitInfo may be empty;
 		// the collider null check below depends on that.
-		if (speed < minimumAirspeed || Physics.Raycast(transform.position, castOrigin, out groundHitInfo, groundHitDist + 0.05f)){ // instant take off check only if the distance is given
+		if (speed < minimumAirspeed || Physics.Raycast(transform.position, castDirection, out groundHitInfo, groundHitDist + 0.05f)){ // instant take off check only if the distance is given
 			if (speed < minimumAirspeed || groundHitInfo.collider.gameObject.tag.Equals("runway")){
 				
 				// Start: Temporary measures 
@@ -730,24 +730,24 @@ public class PlaneMovement : MonoBehaviour {
 		}}}}
 		// End takeoff help
 		
-		var coloured = minimumAirspeed;
+		var lowestSpeed = minimumAirspeed;
 		if(grounded){
-			coloured = 0;
+			lowestSpeed = 0;
 		}
 		// In the air speed never drops below minimumAirspeed; on the ground it can reach zero.
-		speed = Mathf.Clamp(speed, coloured, maxSpeed);
+		speed = Mathf.Clamp(speed, lowestSpeed, maxSpeed);
 		
 		if(leftExhaust != null){
 		// Exhaust strength follows throttle, not real speed, so it reacts at once.
-		var modified = desiredSpeed / maxSpeed * maxExhaustForce;
+		var leftExhaustForce = desiredSpeed / maxSpeed * maxExhaustForce;
 		Vector3 leftForce = leftExhaust.force;
-		leftForce.z = modified;
+		leftForce.z = leftExhaustForce;
 		leftExhaust.force = leftForce;
 		}
 		if(rightExhaust != null){
-		var modifiedtwo = desiredSpeed / maxSpeed * maxExhaustForce;
+		var rightExhaustForce = desiredSpeed / maxSpeed * maxExhaustForce;
 		Vector3 rightForce = rightExhaust.force;
-		rightForce.z = modifiedtwo;
+		rightForce.z = rightExhaustForce;
 		rightExhaust.force = rightForce;
 		}
 		
@@ -772,7 +772,7 @@ public class PlaneMovement : MonoBehaviour {
 		// Wind
 		if(settings.stormEffect.windy){ // Wind
 			if(!grounded){
-				Physics.Raycast(transform.position, castOrigin, out groundHitInfo, settings.stormEffect.windDistanceLerp);
+				Physics.Raycast(transform.position, castDirection, out groundHitInfo, settings.stormEffect.windDistanceLerp);
 				
 				var howMuch = 0.1f;
 			  
@@ -852,8 +852,8 @@ public class PlaneMovement : MonoBehaviour {
 		} else if (other.CompareTag("airport")) {
 			
 			var airportName = other.gameObject.transform.parent.name;
-			// Checks run 1 to 10 in order, so a name ending in "10" matches "0"? no; it ends in 0
-			// and reaches the last test only.
+			// Checks run 1 to 10 in order, so a name ending in "10" ends in 0 and reaches only the
+			// last test.
 			if(airportName.EndsWith("1")){
 				landedAtAirport=1;
 			} else	if(airportName.EndsWith("2")){
@@ -903,22 +903,22 @@ public class PlaneMovement : MonoBehaviour {
 			// A new object carries the sound because this one is now inactive.
 			var newEx = new GameObject();
 			newEx.transform.position = transform.position;
-			AudioSource _AudioSource = (AudioSource) newEx.AddComponent(typeof(AudioSource));
-			_AudioSource.clip = clip;
-			_AudioSource.loop = false;
-			_AudioSource.playOnAwake = true;
-			_AudioSource.volume = 1;
+			AudioSource explosionAudio = (AudioSource) newEx.AddComponent(typeof(AudioSource));
+			explosionAudio.clip = clip;
+			explosionAudio.loop = false;
+			explosionAudio.playOnAwake = true;
+			explosionAudio.volume = 1;
 			// Big explosions keep normal pitch, others are higher, and a blimp is lowest.
 			if(expl.name.StartsWith("BigExplosion")){
-				_AudioSource.pitch = 1.0f;
+				explosionAudio.pitch = 1.0f;
 			} else {
-				_AudioSource.pitch = 1.3f;
+				explosionAudio.pitch = 1.3f;
 			}
 			if(blimp){
-				_AudioSource.pitch = 0.7f;
+				explosionAudio.pitch = 0.7f;
 			}
-			_AudioSource.rolloffMode = AudioRolloffMode.Linear;
-			_AudioSource.enabled = false; _AudioSource.enabled = true;
+			explosionAudio.rolloffMode = AudioRolloffMode.Linear;
+			explosionAudio.enabled = false; explosionAudio.enabled = true;
 		}
 		if(explosion2){
 			var expl2 = explosion2;
