@@ -12,7 +12,7 @@ public UnityEngine.GameObject debugObject;
 public UnityEngine.GameObject normalWater;
 public UnityEngine.GameObject increasedVerticesWater;
 public UnityEngine.GameObject[] airports;
-public System.Boolean[] airportLightsOn = new System.Boolean[8];
+public bool[] airportLightsOn = new bool[8];
 private bool lightsOn = false;
 
 public StormEffect stormEffect;
@@ -436,7 +436,6 @@ public virtual void ChangePlane(int plane){
 	followHeightFactor *= androidHeightMod;
 	if (environmentString == "night" || environmentString == "storm" || environmentString == "fog") { //TURN ON PLANE LIGHTS
 		foreach (UnityEngine.Transform t in target.transform) {
-			if (!(t is UnityEngine.Transform)) continue;
 			if (t.name.EndsWith("Light")) t.gameObject.SetActive(true);
 		}
 	}
